@@ -35,7 +35,10 @@ public class Equipment : MonoBehaviour
         DontDestroyOnLoad(gameObject);
 
         equipmentBackground = GameObject.Find("EquipmentBackground");
-        System.Array.Clear(equippedItemArr, 0, equippedItemArr.Length);
+        for (int i = 0; i < equippedItemArr.Length; i++)
+        {
+            equippedItemArr[i] = new Item();
+        }
         equipmentBackground.SetActive(false);
     }
     void Start()

@@ -97,9 +97,8 @@ public class ItemDatabase : MonoBehaviour {
 		items.Add(new Item("26_2", "Ice Enchant", 8006, "This enchant upgrade your def", 0, 2, 0, 0, 0, Item.ItemType.Artifact));
 		items.Add(new Item("26_3", "Wind Enchant", 8007, "This enchant upgrade your eva,\n cri", 0, 0, 1, 1, 0, Item.ItemType.Artifact));
 
-		// The hp figures in these descriptions exist only as text. Every stat argument is zero, so
-		// none of the numbers passed here carries the restore amount.
-		items.Add(new Item("2_7", "Red Potion", 9001, "This potion is restores hp(+50)", 0, 0, 0, 0, 0, Item.ItemType.Use));
-		items.Add(new Item("2_8", "Orange Potion", 9002, "This potion is restores hp(+100)", 0, 0, 0, 0, 0, Item.ItemType.Use));
+		// A potion's HP argument is what it restores when used, as its description says.
+		items.Add(new Item("2_7", "Red Potion", 9001, "This potion is restores hp(+50)", 0, 0, 0, 0, 50, Item.ItemType.Use));
+		items.Add(new Item("2_8", "Orange Potion", 9002, "This potion is restores hp(+100)", 0, 0, 0, 0, 100, Item.ItemType.Use));
 	}
 }
