@@ -28,7 +28,7 @@ public class TurnTests : GameTest
         Turn("d");
         Assert.Equal(new Vector3(0, 0), PlayerAt);
         Assert.Equal(3, wall.HP);
-        Assert.True(wall.HPBackground.activeSelf);
+        Assert.True(wall.HPBackground.activeInHierarchy);
         Assert.Equal(0.75f, wall.HPBar.fillAmount);
 
         for (int i = 0; i < 3; i++) Turn("d");

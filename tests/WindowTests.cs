@@ -60,6 +60,7 @@ public class WindowTests : GameTest
         Inventory.instance.AddItem(3004);
         Inventory.instance.AddItem(9001);
         Turn("inventory");
+        Assert.NotNull(GameObject.Find("InventoryBackground"));
         Assert.Equal(Catalogue(3004).itemIcon, Inventory.instance.itemImageArr[1].sprite);
 
         Turn("point inventory 0");
@@ -95,6 +96,7 @@ public class WindowTests : GameTest
         Assert.Equal((4, 2), (Stats.dmg, Stats.cri));
 
         Turn("equipment");
+        Assert.NotNull(GameObject.Find("EquipmentBackground"));
         Turn("point equipment 0");
         Assert.Equal(Catalogue(1005).itemIcon, Equipment.instance.itemImageArr[0].sprite);
         Assert.Contains("Bastard Sword", Host.boxes.Single().text);
