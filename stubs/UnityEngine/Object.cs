@@ -31,18 +31,18 @@ namespace UnityEngine
             GameObject copy = ((GameObject)(Object)original).Copy(map);
             copy.transform.parent = null;
             copy.transform.position = position;
+            Object Own(Object o) => o is not null && map.TryGetValue(o, out Object own) ? own : o;
             foreach (MonoBehaviour script in map.Values.OfType<MonoBehaviour>())
                 for (System.Type t = script.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
                     foreach (var field in t.GetFields(Host.Members | System.Reflection.BindingFlags.DeclaredOnly))
                     {
                         object value = field.GetValue(script);
-                        if (value is Object o && map.TryGetValue(o, out Object own))
-                            field.SetValue(script, own);
+                        if (value is Object o)
+                            field.SetValue(script, Own(o));
                         else if (value is Object[] array)
                         {
                             var clone = (Object[])array.Clone();
-                            for (int i = 0; i < clone.Length; i++)
-                                if (clone[i] is Object e && map.TryGetValue(e, out Object ownElement)) clone[i] = ownElement;
+                            for (int i = 0; i < clone.Length; i++) clone[i] = Own(clone[i]);
                             field.SetValue(script, clone);
                         }
                     }
