@@ -56,8 +56,7 @@ namespace UnityEngine
                     script.started = true;
                     Send(script, "Start");
                 }
-            foreach (MonoBehaviour script in Live<MonoBehaviour>())
-                if (script.started && script.enabled && Alive(script)) Send(script, "Update");
+            SendToRunning("Update");
             foreach (Routine routine in routines.ToList())
             {
                 if (Time.frameCount < routine.frame || Time.time < routine.time - 1e-4f) continue;
@@ -66,8 +65,7 @@ namespace UnityEngine
                 else if (Alive(routine.owner)) Step(routine);
             }
             boxes.Clear();
-            foreach (MonoBehaviour script in Live<MonoBehaviour>())
-                if (script.started && script.enabled && Alive(script)) Send(script, "OnGUI");
+            SendToRunning("OnGUI");
             Input.held.Clear();
             FlushDestroys();
             if (pendingLevel < 0) return;
@@ -143,6 +141,18 @@ namespace UnityEngine
             method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
         }
 
+        //To every started, enabled script that is still alive when its turn comes.
+        static void SendToRunning(string name)
+        {
+            foreach (MonoBehaviour script in Live<MonoBehaviour>())
+                if (script.started && script.enabled && Alive(script)) Send(script, name);
+        }
+
+        static void SendToObject(GameObject o, string name, object arg)
+        {
+            foreach (MonoBehaviour script in o.components.OfType<MonoBehaviour>().ToList()) Send(script, name, arg);
+        }
+
         /// <summary>OnTriggerEnter2D to both objects where a body's collider starts to overlap a trigger.</summary>
         static void Triggers()
         {
@@ -153,10 +163,8 @@ namespace UnityEngine
                 {
                     now.Add((body, trigger));
                     if (touching.Contains((body, trigger))) continue;
-                    foreach (MonoBehaviour script in body.gameObject.components.OfType<MonoBehaviour>().ToList())
-                        Send(script, "OnTriggerEnter2D", trigger);
-                    foreach (MonoBehaviour script in trigger.gameObject.components.OfType<MonoBehaviour>().ToList())
-                        Send(script, "OnTriggerEnter2D", body);
+                    SendToObject(body.gameObject, "OnTriggerEnter2D", trigger);
+                    SendToObject(trigger.gameObject, "OnTriggerEnter2D", body);
                 }
             touching = now;
         }
