@@ -9,7 +9,7 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class BoardManager : MonoBehaviour
 {
-    [SerializeField]
+    [System.Serializable]
     public class Count
     {
         public int minimum;

@@ -25,9 +25,8 @@ public class DropItem : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.tag == "Player")
+        if (col.tag == "Player" && Inventory.instance.AddItem(item.itemID))
         {
-            Inventory.instance.AddItem(item.itemID);
             this.gameObject.SetActive(false);
         }
     }

@@ -80,12 +80,11 @@ public class Equipment : MonoBehaviour
         if (showEquipment)
         {
             for (int i = 0; i < 8; i++) {
-                // A right-click on a filled slot returns the item to the inventory and subtracts
-                // its stats. The slot then becomes an empty Item, whose null itemName marks it as
-                // empty.
-                if (rect[i].Contains(mousePos) && Input.GetMouseButtonDown(1) && equippedItemArr[i].itemName != null)
+                // A right-click on a filled slot returns the item to the inventory, if it has room,
+                // and subtracts its stats. The slot then becomes an empty Item, whose null itemName
+                // marks it as empty.
+                if (rect[i].Contains(mousePos) && Input.GetMouseButtonDown(1) && equippedItemArr[i].itemName != null && Inventory.instance.AddItem(equippedItemArr[i].itemID))
                 {
-                    Inventory.instance.AddItem(equippedItemArr[i].itemID);
                     itemUnequipped(equippedItemArr[i]);
                     equippedItemArr[i] = new Item();
                 }

@@ -45,8 +45,8 @@ public class Inventory : MonoBehaviour
         return database;
     }
 
-    //The catalogue item with that ID goes into the first empty slot.
-    public void AddItem(int id)
+    //The catalogue item with that ID goes into the first empty slot; false when no slot is empty.
+    public bool AddItem(int id)
     {
         for (int i = 0; i < inventoryItemArr.Length; i++)
         {
@@ -59,9 +59,10 @@ public class Inventory : MonoBehaviour
                         inventoryItemArr[i] = database.items[j];
                     }
                 }
-                return;
+                return true;
             }
         }
+        return false;
     }
 
     void Update()

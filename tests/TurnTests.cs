@@ -67,10 +67,16 @@ public class TurnTests : GameTest
     {
         GameObject drop = Place(Board.chestTiles[0].GetComponent<Chest>().dropItem, 1, 0);
         drop.GetComponent<SpriteRenderer>().sprite = Catalogue(2003).itemIcon;
+        GameObject left = Place(drop, 2, 0);
+        for (int i = 1; i < 12; i++) Inventory.instance.AddItem(9001);
         Turn("");
         Turn("d");
         Assert.False(drop.activeSelf);
-        Assert.Equal("Leather Helmet", Inventory.instance.inventoryItemArr[0].itemName);
+        Assert.Equal("Leather Helmet", Inventory.instance.inventoryItemArr[11].itemName);
+
+        //With no empty slot the item stays where it lies.
+        Turn("d");
+        Assert.True(left.activeSelf);
     }
 
     [Fact]

@@ -103,7 +103,13 @@ public class WindowTests : GameTest
         Turn("point equipment 1");
         Assert.Empty(Host.boxes);
 
+        //With no empty inventory slot the item stays equipped.
+        for (int i = 0; i < 12; i++) Inventory.instance.AddItem(9001);
         Turn("point equipment 0");
+        Turn("click");
+        Assert.Equal("Bastard Sword", Equipment.instance.equippedItemArr[0].itemName);
+
+        Inventory.instance.inventoryItemArr[0] = new Item();
         Turn("click");
         Assert.Null(Equipment.instance.equippedItemArr[0].itemName);
         Assert.Equal("Bastard Sword", Inventory.instance.inventoryItemArr[0].itemName);

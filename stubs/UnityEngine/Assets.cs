@@ -55,8 +55,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
-    public sealed class SerializeField : Attribute { }
-
     public class GUIStyle
     {
         public string name;
