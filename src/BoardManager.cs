@@ -78,7 +78,7 @@ public class BoardManager : MonoBehaviour
                     toInstantiate = outerwallTiles[Random.Range(0, outerwallTiles.Length)];                
                 }
                 //설치된 타일을 인스턴스로 만들고 계층구조 상에서 boardHolder에 속하게 함
-                GameObject instance = Instantiate(toInstantiate, new Vector3(x, y, 0f), Quaternion.identity) as GameObject; 
+                GameObject instance = Instantiate(toInstantiate, new Vector3(x, y, 0f), Quaternion.identity);
                 instance.transform.SetParent(boardHolder);
             }
         }

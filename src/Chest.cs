@@ -37,7 +37,7 @@ public class Chest : MonoBehaviour
         spriteRenderer.sprite = dmgSprite;
         HP -= loss;
         // The float cast avoids integer division: 1 of 2 HP gives 0.5, not 0.
-        HPBar.fillAmount = (float)HP / (float)maxHP;
+        HPBar.fillAmount = (float)HP / maxHP;
 
         HPBackground.SetActive(true);
         if (HP <= 0)

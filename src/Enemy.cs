@@ -110,7 +110,7 @@ public class Enemy : MovingObject
             HP -= loss;
         }
         // The float cast avoids integer division: 4 of 8 HP gives 0.5.
-        HPBar.fillAmount = (float)HP / (float)maxHP;
+        HPBar.fillAmount = (float)HP / maxHP;
 
         HPBackground.SetActive(true);
         if (HP <= 0)

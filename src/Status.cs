@@ -79,8 +79,8 @@ public class Status : MonoBehaviour{
         pointText.text = "Point : " + point;
         HPText.text = HP + " / " + maxHP;
         expText.text = exp + " / " + maxExp;
-        HPBar.fillAmount = (float)HP / (float)maxHP;
-        expBar.fillAmount = (float)exp / (float)maxExp;
+        HPBar.fillAmount = (float)HP / maxHP;
+        expBar.fillAmount = (float)exp / maxExp;
         // Find only returns active objects, so the panel must start active in the scene before it
         // is hidden here.
         statusBackground = GameObject.Find("StatusBackground");
@@ -125,10 +125,10 @@ public class Status : MonoBehaviour{
         evaText.text = "EVA : " + eva + "%";
         pointText.text = "Point : " + point;
         // Formats progress as a percentage with up to two decimals, so 75 of 150 shows "50 % ".
-        expText.text = string.Format("{0:0.##}", (float)exp/(float)maxExp * 100.0) + " % ";
+        expText.text = string.Format("{0:0.##}", (float)exp/maxExp * 100.0) + " % ";
         HPText.text = HP + " / " + maxHP;
-        HPBar.fillAmount = (float)HP / (float)maxHP;
-        expBar.fillAmount = (float)exp / (float)maxExp;
+        HPBar.fillAmount = (float)HP / maxHP;
+        expBar.fillAmount = (float)exp / maxExp;
 
     }
 

@@ -28,7 +28,7 @@ public class Wall : MonoBehaviour
 
         // HP is not clamped, so it can go negative and the bar fill then reads below zero.
         HP -= loss;                                                     // Subtract "loss" from the wall's HP
-        HPBar.fillAmount = (float)HP / (float)maxHP;
+        HPBar.fillAmount = (float)HP / maxHP;
         HPBackground.SetActive(true);
         if (HP <= 0){                                                    // If HP is 0 or less
             // The caller's coordinates are zeroed through ref only when the wall breaks.
