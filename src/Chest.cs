@@ -51,7 +51,7 @@ public class Chest : MonoBehaviour
 
             // Breaking a chest ends the player's turn.
             GameManager.instance.playersTurn = false;
-            Item chesttem = null;
+            Item chestItem = null;
 
             int dropNum = 0;
             // itemKind is 0..16. Each of the four three-value groups has a 3/17 (about 17.6%)
@@ -325,13 +325,13 @@ public class Chest : MonoBehaviour
             {
                 if (Inventory.instance.GetItemDatabase().items[i].itemID == dropNum)
                 {
-                    chesttem = Inventory.instance.GetItemDatabase().items[i];
+                    chestItem = Inventory.instance.GetItemDatabase().items[i];
                 }
             }
             // The icon goes to both the SpriteRenderer and the Image. DropItem later identifies
             // the item by matching this sprite, so the icon is what carries its identity.
-            droppedItem.GetComponent<SpriteRenderer>().sprite = chesttem.itemIcon;
-            droppedItem.GetComponent<Image>().sprite = chesttem.itemIcon;            
+            droppedItem.GetComponent<SpriteRenderer>().sprite = chestItem.itemIcon;
+            droppedItem.GetComponent<Image>().sprite = chestItem.itemIcon;            
            
         }
     }
