@@ -72,7 +72,7 @@ public class Chest : MonoBehaviour
                 case 2:
                     // Offset shares: +2 20%, +3 15%, +4 10%, +5 5%, +6 5%, +7 1%, +8 20%, +9 15%,
                     // +10 5%, +11 2%, +12 2%.
-                    dropNum = 1000; //Potion Item
+                    dropNum = 1000; //Weapon
                     if (itemChance < 20)
                     {
                         dropNum += 2;
@@ -124,7 +124,7 @@ public class Chest : MonoBehaviour
                 case 4:
                 case 5:
                     // Offset shares: +2 40%, +3 25%, +4 20%, +5 10%, +6 5%.
-                    dropNum = 2000; //Weapon
+                    dropNum = 2000; //Helmet
                     if (itemChance < 40)
                     {
                         dropNum += 2;
@@ -151,7 +151,7 @@ public class Chest : MonoBehaviour
                 case 7:
                 case 8:
                     // Offset shares: +2 30%, +3 25%, +4 20%, +5 15%, +6 7%, +7 3%.
-                    dropNum = 3000; //Helmet
+                    dropNum = 3000; //Armor
                     if (itemChance < 30)
                     {
                         dropNum += 2;
@@ -182,7 +182,7 @@ public class Chest : MonoBehaviour
                 case 10:
                 case 11:
                     // Same split as the 3000 group: 30, 25, 20, 15, 7, 3 percent.
-                    dropNum = 4000; //Armor
+                    dropNum = 4000; //Shoes
                     if (itemChance < 30)
                     {
                         dropNum += 2;
@@ -212,7 +212,7 @@ public class Chest : MonoBehaviour
 
                 case 12:
                     // Offset shares: +2 47%, +3 47%, +4 6%.
-                    dropNum = 5000; //Gauntlet
+                    dropNum = 5000; //Amulet
                     if (itemChance < 47)
                     {
                         dropNum += 2;
@@ -229,7 +229,7 @@ public class Chest : MonoBehaviour
 
                 case 13:
                     // Offset shares: +2 35%, +3 35%, +4 14%, +5 14%, +6 2%.
-                    dropNum = 6000; //Boots
+                    dropNum = 6000; //Earring
                     if (itemChance < 35)
                     {
                         dropNum += 2;
@@ -275,7 +275,7 @@ public class Chest : MonoBehaviour
 
                 case 15:
                     // Offsets +2 through +6 get 17% each, and +7 gets 15%.
-                    dropNum = 8000; //Shield
+                    dropNum = 8000; //Artifact
                     if (itemChance < 17)
                     {
                         dropNum += 2;
@@ -304,7 +304,7 @@ public class Chest : MonoBehaviour
 
                 case 16:
                     // This group alone starts at offset +1, split 50/50 between +1 and +2.
-                    dropNum = 9000; //Ring
+                    dropNum = 9000; //Potion
                     if(itemChance < 50)
                     {
                         dropNum += 1;
